@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Quitter : MonoBehaviour
+{
+
+    public void DidHitQuitButton()
+    {
+        // This has no effect when running inside the editor.
+        Application.Quit();
+    }
+}
