@@ -37,18 +37,12 @@ public partial class Player
         }).ToList();
     }
 
-    Slider Slider(string name, Action handler)
+    /// <summary>A slider or toggle, wired to the handler that moving it calls.</summary>
+    T Control<T>(string name, Action handler) where T : Selectable, new()
     {
-        var slider = Add<Slider>(name);
-        handlers[slider] = handler;
-        return slider;
-    }
-
-    Toggle Toggle(string name, Action handler)
-    {
-        var toggle = Add<Toggle>(name);
-        handlers[toggle] = handler;
-        return toggle;
+        var control = Add<T>(name);
+        handlers[control] = handler;
+        return control;
     }
 
     void BuildLauncher()
@@ -88,7 +82,7 @@ public partial class Player
 
         var director = Add<CameraDirector>("CameraDirector");
         director.viewCamera = Add<Camera>("Camera");
-        director.zoomSlider = Slider("ZoomSlider", director.ChangeCameraStatus);
+        director.zoomSlider = Control<Slider>("ZoomSlider", director.ChangeCameraStatus);
         director.extent1 = new Vector3(0, 1, -10);
         director.extent2 = new Vector3(0, 1, -4);
 
@@ -96,24 +90,24 @@ public partial class Player
 
         var floater = Add<Floater>("Floater");
         floater.bone = Bone("FloatBone");
-        floater.toggle = Toggle("FloatingToggle", floater.ChangeFloatingStatus);
+        floater.toggle = Control<Toggle>("FloatingToggle", floater.ChangeFloatingStatus);
 
         var waver = Add<Waver>("Waver");
         waver.bone = Bone("WaveBone");
         waver.extent1 = Quaternion.Euler(0, 0, -15);
         waver.extent2 = Quaternion.Euler(0, 0, 15);
-        waver.toggle = Toggle("WavingToggle", waver.ChangeWavingStatus);
+        waver.toggle = Control<Toggle>("WavingToggle", waver.ChangeWavingStatus);
 
         var lights = Add<LightBank>("LightBank");
         lights.colors = LightBank.DefaultColors();
         lights.fillLightAnchor = Bone("FillLightAnchor");
         lights.fillLight = Add<Light>("FillLight");
         lights.fillLightColorButtons = Chips("FillLightColor", 12);
-        lights.fillLightPositionSlider = Slider("FillLightPosition", lights.UpdateLightPosition);
+        lights.fillLightPositionSlider = Control<Slider>("FillLightPosition", lights.UpdateLightPosition);
         lights.keyLightAnchor = Bone("KeyLightAnchor");
         lights.keyLight = Add<Light>("KeyLight");
         lights.keyLightColorButtons = Chips("KeyLightColor", 12);
-        lights.keyLightPositionSlider = Slider("KeyLightPosition", lights.UpdateLightPosition);
+        lights.keyLightPositionSlider = Control<Slider>("KeyLightPosition", lights.UpdateLightPosition);
 
         var look = Add<LookAroundController>("LookAround");
         look.looker = Bone("LookBone");
@@ -135,7 +129,7 @@ public partial class Player
 
         var background = Add<ParticleSystemController>("Background");
         background.particleSystems = new List<ParticleSystem> { null, Add<ParticleSystem>("Snow"), Add<ParticleSystem>("Embers") };
-        background.toggles = Enumerable.Range(0, 3).Select(i => Toggle("BackgroundToggle" + i, background.DidChangeBackground)).ToList();
+        background.toggles = Enumerable.Range(0, 3).Select(i => Control<Toggle>("BackgroundToggle" + i, background.DidChangeBackground)).ToList();
         foreach (var toggle in background.toggles)
             groups[toggle] = background.toggles;
 
