@@ -31,12 +31,15 @@ public class LightBank : MonoBehaviour
     void Start()
     {
         fillLightPosition = PlayerPrefs.GetFloat("fillLightPosition", 0.5f);
+        // Moving the fill slider fires the shared position callback, which saves the key slider's
+        // value as well, so the saved key position is read first.
+        float savedKeyLightPosition = PlayerPrefs.GetFloat("keyLightPosition", 0);
         fillLightPositionSlider.value = fillLightPosition;
         // By default the fill light uses colour index 3 and the key light uses index 0. These only
         // match the intended colours if the inspector list is ordered the same way.
         fillLightColor = PlayerPrefs.GetInt("fillLightColor", 3);
 
-        keyLightPosition = PlayerPrefs.GetFloat("keyLightPosition", 0);
+        keyLightPosition = savedKeyLightPosition;
         keyLightPositionSlider.value = keyLightPosition;
         keyLightColor = PlayerPrefs.GetInt("keyLightColor", 0);
 
