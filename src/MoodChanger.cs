@@ -31,14 +31,13 @@ public class MoodChanger : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        // The argument is a mood index despite its name. Mood 0 is applied fully at start, so the
-        // puppet begins in the first mood's pose.
-        AdoptBone(0, 1);
+        // Mood 0 is applied fully at start, so the puppet begins in the first mood's pose.
+        AdoptMood(0, 1);
     }
 
-    void AdoptBone(int boneSlot, float amount)
+    void AdoptMood(int moodIndex, float amount)
     {
-        Mood m = moods[boneSlot];
+        Mood m = moods[moodIndex];
         // A position count mismatch only skips the pose. A rotation or scale mismatch destroys
         // this component and stops mood changes entirely.
         if (m.positionsOfBones.Count != bones.Count)
@@ -95,6 +94,6 @@ public class MoodChanger : MonoBehaviour
 
         // Moving 20% of the remaining distance every frame gives an easing that depends on frame
         // rate, not on time.
-        AdoptBone(currentMood, 0.2f);
+        AdoptMood(currentMood, 0.2f);
     }
 }
