@@ -77,27 +77,27 @@ public class LightBank : MonoBehaviour
     {
         for (int i = 0; i < fillLightColorButtons.Count; i++)
         {
-            Button f = fillLightColorButtons[i];
-            Image bi = f.GetComponent<Image>();
-            bi.color = colors[i];
+            Button button = fillLightColorButtons[i];
+            Image buttonImage = button.GetComponent<Image>();
+            buttonImage.color = colors[i];
             // The selected chip is drawn smaller and made non-clickable, so choosing it again does
             // nothing.
             if (i == fillLightColor)
-                f.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                button.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             else
-                f.transform.localScale = new Vector3(1, 1, 1);
-            f.interactable = i != fillLightColor;
+                button.transform.localScale = new Vector3(1, 1, 1);
+            button.interactable = i != fillLightColor;
         }
         for (int i = 0; i < keyLightColorButtons.Count; i++)
         {
-            Button f = keyLightColorButtons[i];
-            Image bi = f.GetComponent<Image>();
-            bi.color = colors[i];
+            Button button = keyLightColorButtons[i];
+            Image buttonImage = button.GetComponent<Image>();
+            buttonImage.color = colors[i];
             if (i == keyLightColor)
-                f.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                button.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             else
-                f.transform.localScale = new Vector3(1, 1, 1);
-            f.interactable = i != keyLightColor;
+                button.transform.localScale = new Vector3(1, 1, 1);
+            button.interactable = i != keyLightColor;
         }
     }
 

@@ -48,15 +48,15 @@ public class YorickEyeColor : MonoBehaviour
     {
         for (int i = 0; i < colorChipButtons.Count; i++)
         {
-            Button f = colorChipButtons[i];
-            Image bi = f.GetComponent<Image>();
-            bi.color = colors[i];
+            Button button = colorChipButtons[i];
+            Image buttonImage = button.GetComponent<Image>();
+            buttonImage.color = colors[i];
             // The selected chip is drawn smaller and made non-clickable.
             if (i == eyeColor)
-                f.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+                button.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
             else
-                f.transform.localScale = new Vector3(1, 1, 1);
-            f.interactable = i != eyeColor;
+                button.transform.localScale = new Vector3(1, 1, 1);
+            button.interactable = i != eyeColor;
         }
     }
 }
